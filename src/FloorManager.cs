@@ -157,8 +157,8 @@ public class FloorManager : MonoBehaviour
     {
 		//Setting lives=1 will call the livesModified event to trigger
 		//This method is used instead on live = 1 at each +1 to update the UI indirectly instead of directly
-		Lives = 1;
         meterCnt = 3;
+		Lives = 1;
 		//Creating floors in Editor before the game starts
 		for (int i = 0; i < floors.Count; i++) {
 			// Floors placed in the editor are numbered by list order, so the list must run from
@@ -205,7 +205,7 @@ public class FloorManager : MonoBehaviour
         }
         else if (CurrentFloor >= Doors4Constraint - 1)
         {
-            spawnFloor = floorObjects[2];
+            spawnFloor = floorObjects[3];
         }
         else if (CurrentFloor >= Doors3Constraint - 1)
         {

@@ -46,7 +46,7 @@ public class GUIManager : MonoBehaviour
         Door.OnDoorOpenComplete += OnDoorOpenComplete;
     }
 
-    void OnDiable()
+    void OnDisable()
     {
         FloorManager.currentFloorModified -= FloorModified;
         FloorManager.livesModified -= LivesModified;

@@ -33,7 +33,7 @@ public class SoundManager : MonoBehaviour
         Door.OnDoorOpenComplete += OnOpenDoorComplete;
     }
 
-    void OnDiable()
+    void OnDisable()
     {
         Door.OnDoorOpen -= OnOpenDoor;
         Door.OnDoorClose -= OnCloseDoor;
