@@ -55,4 +55,14 @@ public class StartTests : SceneTest
         Assert.Equal(0, iTween.Count());
         Assert.DoesNotContain("Sound: doorOpen", output.ToString());
     }
+
+    [Fact]
+    public void AnUnloadedSceneNoLongerPlaysSounds()
+    {
+        Program.Build();
+        int length = output.ToString().Length;
+        Open(DoorType.DEAD_END);
+
+        Assert.Equal(1, output.ToString().Substring(length).Split("Sound: doorOpen").Length - 1);
+    }
 }
