@@ -57,6 +57,12 @@ public class Ads : MonoBehaviour
         Chartboost.CBBinding.cacheInterstitial("gameover");
     }
 
+    void OnDestroy ()
+    {
+        if (bannerView != null)
+            bannerView.Destroy();
+    }
+
     void ShowAds ()
     {
         // The ad waits until the camera shake has had time to finish before it covers the screen.
@@ -80,7 +86,8 @@ public class Ads : MonoBehaviour
 
     void HideAds ()
     {
-        bannerView.Hide();
+        if (bannerView != null)
+            bannerView.Hide();
         isAdsDisabled = true;
     }
 

@@ -431,7 +431,6 @@ public class FloorManager : MonoBehaviour
     {
         // The tween and falling sound both scale with X_Floors.
         difference = X_Floors;
-        StartCoroutine("MoveDownPlaySound");
         if (CurrentFloor > 0)
         {
             // A drop that would reach floor 0 or lower counts as a fall to the ground.
@@ -441,6 +440,7 @@ public class FloorManager : MonoBehaviour
             }
             else if (CurrentFloor > X_Floors)
             {
+                StartCoroutine("MoveDownPlaySound");
                 CurrentFloor -= X_Floors;
                 Debug.Log("Current Score: " + score + " Current Floor: " + CurrentFloor);
                 MoveToFloor(CurrentFloor);
@@ -473,7 +473,7 @@ public class FloorManager : MonoBehaviour
                 // Each floor passed is checked for a bonus, so a jump over a multiple of
                 // bonusFloorNumber still gives its life. From score 3 with X_Floors 3, floor 5
                 // gives one.
-                for (int i = 1; i <= X_Floors; i++)
+                for (int i = 1; i <= CurrentFloor - score; i++)
                 {
                     int val = score + i;
                     Debug.Log("Checking for score: " + val);

@@ -274,6 +274,10 @@ public class GUIManager : MonoBehaviour
 
     void OnRate()
     {
+#if UNITY_IOS
+        Application.OpenURL(iOS_RateUrl);
+#else
         Application.OpenURL(android_RateUrl);
+#endif
     }
 }

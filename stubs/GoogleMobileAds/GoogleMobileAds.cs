@@ -37,5 +37,10 @@ namespace GoogleMobileAds.Api
         {
             Console.WriteLine("AdMob: banner hidden");
         }
+
+        public void Destroy()
+        {
+            Console.WriteLine("AdMob: banner destroyed");
+        }
     }
 }

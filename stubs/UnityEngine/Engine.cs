@@ -39,11 +39,14 @@ namespace UnityEngine
                 Enter(go);
         }
 
-        // OnDisable on each behaviour of the scene, which then has no more frames.
+        // OnDisable then OnDestroy on each behaviour of the scene, which then has no more frames.
         public static void Unload()
         {
             foreach (MonoBehaviour behaviour in Behaviours(false))
+            {
                 Send(behaviour, "OnDisable", null);
+                Send(behaviour, "OnDestroy", null);
+            }
             objects.Clear();
             pending.Clear();
         }

@@ -25,6 +25,16 @@ public class DoorTests : SceneTest
         Assert.Contains("FloorMovementText: 3 (red)", screen);
         Assert.Equal(6, manager.score);
         Assert.Equal(2, manager.Lives);
+
+        // A jump from below the best floor checks only the floors it reaches for a bonus.
+        Open(DoorType.MOVE_UP_X_FLOORS);
+        Open(DoorType.MOVE_UP);
+        Open(DoorType.MOVE_UP);
+        Open(DoorType.MOVE_DOWN);
+        Assert.Contains("CurrentFloor: 9\n", Open(DoorType.MOVE_UP_X_FLOORS));
+        Assert.Equal(2, manager.Lives);
+        Open(DoorType.MOVE_UP);
+        Assert.Equal(3, manager.Lives);
     }
 
     [Fact]

@@ -28,7 +28,7 @@ public class StoreTests : SceneTest
         int length = output.ToString().Length;
         Program.Build();
         Open(DoorType.DROP_TO_GROUND);
-        Assert.DoesNotContain("AdMob", Since(length));
+        Assert.DoesNotContain("AdMob: banner loaded", Since(length));
         Assert.DoesNotContain("Chartboost", Since(length));
     }
 
