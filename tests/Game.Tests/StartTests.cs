@@ -64,5 +64,6 @@ public class StartTests : SceneTest
         Open(DoorType.DEAD_END);
 
         Assert.Equal(1, output.ToString().Substring(length).Split("Sound: doorOpen").Length - 1);
+        Assert.Equal(1, output.ToString().Substring(length).Split("In show screen for: GamePlayScreen").Length - 1);
     }
 }
