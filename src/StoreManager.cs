@@ -4,7 +4,7 @@ using Soomla.Store;
 
 public class StoreManager : MonoBehaviour
 {
-    private string s = "<nothing>";
+    private string storeEventLog = "<nothing>";
 
     // Use this for initialization
     void Start()
@@ -22,7 +22,7 @@ public class StoreManager : MonoBehaviour
     public void OnMarketPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnMarketPurchaseStarted: " + pvi.ItemId);
-        s += "OnMarketPurchaseStarted: " + pvi.ItemId;
+        storeEventLog += "OnMarketPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnMarketPurchase(PurchasableVirtualItem pvi, string purchaseToken, string payLoad)
@@ -31,26 +31,26 @@ public class StoreManager : MonoBehaviour
         Debug.Log("Purchase Token: " + purchaseToken);
         Debug.Log("Payload: " + payLoad);
         InApp.instance.ItemBuySuccess(pvi.ItemId);
-        s += "OnMarketPurchase: " + pvi.ItemId;
+        storeEventLog += "OnMarketPurchase: " + pvi.ItemId;
     }
 
     public void OnItemPurchaseStarted(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnItemPurchaseStarted: " + pvi.ItemId);
-        s += "OnItemPurchaseStarted: " + pvi.ItemId;
+        storeEventLog += "OnItemPurchaseStarted: " + pvi.ItemId;
     }
 
     public void OnItemPurchased(PurchasableVirtualItem pvi)
     {
         Debug.Log("OnItemPurchased: " + pvi.ItemId);
         InApp.instance.ItemBuySuccess(pvi.ItemId);
-        s += "OnItemPurchased: " + pvi.ItemId;
+        storeEventLog += "OnItemPurchased: " + pvi.ItemId;
     }
 
     public void OnSoomlaStoreInitialized()
     {
         Debug.Log("OnSoomlaStoreInitialized");
-        s += "OnSoomlaStoreInitialized";
+        storeEventLog += "OnSoomlaStoreInitialized";
     }
 
     public void OnRestoreTransactionsFinished(bool success)
@@ -63,12 +63,12 @@ public class StoreManager : MonoBehaviour
                 InApp.instance.RestoreSuccess();
             }
         }
-        s += "OnRestoreTransactionsFinished: " + success;
+        storeEventLog += "OnRestoreTransactionsFinished: " + success;
     }
 
     public void OnUnexpectedErrorInStore(string err)
     {
         Debug.Log("OnUnexpectedErrorInStore" + err);
-        s += "OnUnexpectedErrorInStore" + err;
+        storeEventLog += "OnUnexpectedErrorInStore" + err;
     }
 }
