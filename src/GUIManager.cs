@@ -228,7 +228,7 @@ public class GUIManager : MonoBehaviour
 
     void OnOptions()
     {
-        restoreButton.SetActive(PlayerPrefs.GetInt("HideAds") == 0 ? true : false);
+        restoreButton.SetActive(PlayerPrefs.GetInt("HideAds") == 0);
         ShowScreen(OptionScreen);
     }
 
