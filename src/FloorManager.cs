@@ -475,8 +475,7 @@ public class FloorManager : MonoBehaviour
                 // gives one.
                 for (int i = 1; i <= CurrentFloor - score; i++)
                 {
-                    int val = score + i;
-                    Debug.Log("Checking for score: " + val);
+                    Debug.Log("Checking for score: " + (score + i));
                     if ((score + i) % bonusFloorNumber == 0)
                     {
                         Lives++;
@@ -666,10 +665,8 @@ public class FloorManager : MonoBehaviour
         StopCoroutine("DoorSwitch");
         StopCoroutine("ShakeCamera");
 		if (CurrentFloor > 0) {
-			if (CurrentFloor > 0) {
-				CurrentFloor = 0;
-				MoveToFloor (CurrentFloor);
-			}
+			CurrentFloor = 0;
+			MoveToFloor (CurrentFloor);
 		}
 		else if (isCamIn)
         {
@@ -709,10 +706,8 @@ public class FloorManager : MonoBehaviour
         StopCoroutine ("ShakeCamera");
 
 		if (CurrentFloor > 0) {
-			if (CurrentFloor > 0) {
-				CurrentFloor = 0;
-				MoveToFloor (CurrentFloor);
-			}
+			CurrentFloor = 0;
+			MoveToFloor (CurrentFloor);
 		}
 		else if (isCamIn)
         {
